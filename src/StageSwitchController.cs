@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class StageSwitchController : MonoBehaviour
+{
+    public GameController m_GameController;
+
+    /// <summary>
+    /// Flags stage completion and stores this trigger's position, then removes the object that
+    /// entered.
+    /// </summary>
+    private void OnTriggerEnter2D(Collider2D other)
+    {
+        Debug.Log("Stage clear");
+        m_GameController.m_StageState = true;
+        m_GameController.m_StageTrash = transform.position;
+
+        Destroy(other.gameObject);
+    }
+}
