@@ -109,7 +109,7 @@ public static class Scenes
         p_Stage.m_SoundController = p_SoundController;
 
         // Prefabs are not in the scene, so they stay inactive.
-        p_Stage.m_PictureController = Fill(new GameObject("Picture").AddComponent<PictureController>(), p_Name => Prefab(p_Name));
+        p_Stage.m_PictureController = Fill(new GameObject("Picture").AddComponent<PictureController>(), Prefab);
         p_Stage.m_PictureController.m_SoundController = p_SoundController;
 
         GameObject p_Trash = new GameObject("Trash");

@@ -208,8 +208,15 @@ namespace UnityEngine
         {
             get
             {
-                GameObject p_Object = Host.m_Objects.Find(p_Found => p_Found.activeInHierarchy && p_Found.GetComponent<Camera>() != null);
-                return p_Object?.GetComponent<Camera>();
+                foreach (GameObject p_Object in Host.m_Objects.FindAll(p_Live => p_Live.activeInHierarchy))
+                {
+                    Camera p_Camera = p_Object.GetComponent<Camera>();
+                    if (p_Camera != null)
+                    {
+                        return p_Camera;
+                    }
+                }
+                return null;
             }
         }
     }
@@ -244,11 +251,11 @@ namespace UnityEngine
             Input.m_Next.Clear();
 
             List<MonoBehaviour> p_Behaviours = new List<MonoBehaviour>();
-            foreach (GameObject p_Object in m_Objects)
+            foreach (GameObject p_Object in m_Objects.FindAll(p_Live => p_Live.activeInHierarchy))
             {
                 foreach (Component p_Component in p_Object.m_Components)
                 {
-                    if (p_Object.activeInHierarchy && p_Component is MonoBehaviour p_Behaviour)
+                    if (p_Component is MonoBehaviour p_Behaviour)
                     {
                         p_Behaviours.Add(p_Behaviour);
                     }
