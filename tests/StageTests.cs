@@ -102,16 +102,14 @@ public class StageTests
         Assert.Equal((-4f, 0f), (p_Lift.position.y, Camera.main.transform.position.y));
 
         p_Stage.m_GameController.gameState = 2;
-        for (int i = 0; i < 25; i++)
-        {
-            Frames(1);
-            // One step behind the lift, held at its target.
-            Assert.Equal(Math.Max(0, p_Lift.position.y + 4 - 2 * C_STEP), Camera.main.transform.position.y, 4);
-        }
-        Assert.Equal(-3f, p_Lift.position.y, 4);
+        // Two frames to each physics step, which moves the lift to the last frame's target: the
+        // lift still rises 2 a second, and the camera rises with it, held at its target.
+        Frames(50, C_STEP / 2);
+        Assert.Equal(-3.02f, p_Lift.position.y, 4);
+        Assert.Equal(0.98f, Camera.main.transform.position.y, 4);
 
         p_Stage.m_GameController.m_BossState = 2;
-        Frames(1);
+        Frames(2);
         Assert.Equal(3, p_Stage.m_GameController.m_BossState);
         Assert.Equal(-3f, p_Lift.position.y, 4);
     }

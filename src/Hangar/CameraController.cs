@@ -108,7 +108,9 @@ namespace Hangar
             // Kích hoạt sức đẩy lift
             float p_LiftDist = Time.deltaTime * m_LiftSpeed;
             Vector3 p_LiftPost = m_Lift.position;
-            p_LiftPost.y += p_LiftDist;
+            // Rises from the last target, held below the camera target by its offset: the body only
+            // reaches it at the next physics step, and frames can come faster than those.
+            p_LiftPost.y = m_CameraPost.y - m_CameraOffset + p_LiftDist;
             // MovePosition moves the lift as a physics body so objects on it ride along.
             m_Lift.GetComponent<Rigidbody2D>().MovePosition(p_LiftPost);
 

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: the scene, its objects and components, and the frame that plays
-// them. No physics or rendering; only the members that src/ calls, and Host for the host's part.
+// them. No rendering, and of physics only the fixed step that applies MovePosition; only the members
+// that src/ calls, and Host for the host's part.
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -147,7 +148,16 @@ namespace UnityEngine
         public Vector3 position
         {
             get { return (m_Parent == null) ? m_LocalPosition : m_Parent.position + m_LocalPosition; }
-            set { m_LocalPosition = (m_Parent == null) ? value : value - m_Parent.position; }
+            set
+            {
+                m_LocalPosition = (m_Parent == null) ? value : value - m_Parent.position;
+                // A direct move wins over a body's pending MovePosition.
+                Rigidbody2D p_Body = GetComponent<Rigidbody2D>();
+                if (p_Body != null)
+                {
+                    p_Body.m_Target = null;
+                }
+            }
         }
 
         public int childCount
@@ -186,11 +196,24 @@ namespace UnityEngine
     {
     }
 
+    /// <summary>
+    /// MovePosition takes effect at the next physics step; the last call before it wins.
+    /// </summary>
     public class Rigidbody2D : Component
     {
+        internal Vector2? m_Target;
+
         public void MovePosition(Vector2 p_Position)
         {
-            transform.position = new Vector3(p_Position.x, p_Position.y, transform.position.z);
+            m_Target = p_Position;
+        }
+
+        internal void Step()
+        {
+            if (m_Target is Vector2 p_Target)
+            {
+                transform.position = new Vector3(p_Target.x, p_Target.y, transform.position.z);
+            }
         }
     }
 
@@ -228,12 +251,19 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> m_Objects = new List<GameObject>();
 
+        // Unity's default physics step.
+        private const float C_FIXED_STEP = 0.02f;
+        private static double m_Time;
+        private static double m_PhysicsTime;
+
         /// <summary>
         /// Empties the scene and forgets the keys, the scene asked for, quit and the address opened.
         /// </summary>
         public static void Reset()
         {
             m_Objects.Clear();
+            m_Time = 0;
+            m_PhysicsTime = 0;
             Input.m_Next.Clear();
             SceneManagement.SceneManager.m_Loaded = null;
             Application.m_Quit = false;
@@ -241,12 +271,12 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Plays one frame over the live scene: Start once on each behaviour not yet started, then
-        /// FixedUpdate, then Update, on the enabled behaviours of active objects.
+        /// Plays one frame of p_Step seconds over the live scene: Start once on each behaviour not yet
+        /// started, then each physics step that falls due (FixedUpdate, then MovePosition applied),
+        /// then Update, on the enabled behaviours of active objects.
         /// </summary>
         public static void Frame(float p_Step)
         {
-            Time.deltaTime = p_Step;
             Input.m_Down = new HashSet<KeyCode>(Input.m_Next);
             Input.m_Next.Clear();
 
@@ -270,17 +300,31 @@ namespace UnityEngine
                     Call(p_Behaviour, "Start", null);
                 }
             }
-            foreach (string p_Method in new[] { "FixedUpdate", "Update" })
+            m_Time += p_Step;
+            Time.deltaTime = C_FIXED_STEP;
+            while (m_PhysicsTime + C_FIXED_STEP <= m_Time + 1e-6)
             {
-                foreach (MonoBehaviour p_Behaviour in p_Behaviours)
+                m_PhysicsTime += C_FIXED_STEP;
+                CallEach(p_Behaviours, "FixedUpdate");
+                foreach (GameObject p_Object in m_Objects.ToArray())
                 {
-                    if (IsLive(p_Behaviour))
-                    {
-                        Call(p_Behaviour, p_Method, null);
-                    }
+                    p_Object.GetComponent<Rigidbody2D>()?.Step();
                 }
             }
+            Time.deltaTime = p_Step;
+            CallEach(p_Behaviours, "Update");
             Input.m_Down.Clear();
+        }
+
+        private static void CallEach(List<MonoBehaviour> p_Behaviours, string p_Method)
+        {
+            foreach (MonoBehaviour p_Behaviour in p_Behaviours)
+            {
+                if (IsLive(p_Behaviour))
+                {
+                    Call(p_Behaviour, p_Method, null);
+                }
+            }
         }
 
         private static bool IsLive(MonoBehaviour p_Behaviour)
