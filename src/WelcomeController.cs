@@ -51,7 +51,7 @@ public class WelcomeController : MonoBehaviour
 
         // Moves from index 0 to the saved level; m_IsStarted is still false, so no click sound
         // plays.
-        Move_Click((m_PlayLevel - 1));
+        Move_Click(m_PlayLevel - 1);
 
         // Hiển thị huy chương
         m_StageMedal = PlayerPrefs.GetInt("Medal" + m_PlayLevel.ToString(), 0);

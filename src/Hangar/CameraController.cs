@@ -96,7 +96,7 @@ namespace Hangar
             {
                 Vector3 p_NewPost = p_Last.position;
                 p_NewPost.y += m_BackDist;
-                p_First.transform.position = p_NewPost;
+                p_First.position = p_NewPost;
             }
 
             // Kích boss
